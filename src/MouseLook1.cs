@@ -3,6 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public class MouseLook1 : MonoBehaviour
 {
+    public enum RotationAxes { MouseXAndY = 0, MouseX = 1, MouseY = 2 }
     public RotationAxes axes = RotationAxes.MouseXAndY;
     public float sensitivityX = 15F;
     public float sensitivityY = 15F;

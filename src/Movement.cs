@@ -7,7 +7,7 @@ using Boo.Lang.Runtime;
 public class Movement : MonoBehaviour
 {
     public GameObject mainCam;
-    public MouseLook camRot;
+    public MouseLook1 camRot;
     public GameObject animObj;
     public float moveSpeed;
     public float runSpeed;
@@ -357,10 +357,9 @@ public class Movement : MonoBehaviour
         this.transform.position = Vector3.Slerp(this.transform.position, offsetPos, 1.0f);
         Quaternion neededAngle = new Quaternion();
         // If the player faces more than 90 degrees away from the rail, the rail's rotation is
-        // flipped so the player can travel either way along it. Quaternion components, not Euler
-        // angles, are passed to Euler here.
+        // flipped so the player can travel either way along it.
         if (!(Quaternion.Angle(this.transform.rotation, this.rail.transform.rotation) >= 90)) neededAngle = this.rail.transform.rotation;
-        else neededAngle = Quaternion.Euler(this.transform.rotation.x, this.rail.transform.rotation.y - 180, this.transform.rotation.z);
+        else neededAngle = Quaternion.Euler(this.transform.rotation.eulerAngles.x, this.rail.transform.rotation.eulerAngles.y - 180, this.transform.rotation.eulerAngles.z);
         this.transform.rotation = Quaternion.Slerp(this.transform.rotation, neededAngle, 0.3f);
         this.moveDirection = new Vector3(0, 0, Input.GetAxis("Vertical"));
         this.moveDirection = this.transform.TransformDirection(this.moveDirection);
@@ -402,7 +401,7 @@ public class Movement : MonoBehaviour
         localOffsetPos.z = localPos.z;
         offsetPos = this.zipline.transform.TransformPoint(localOffsetPos);
         this.transform.position = Vector3.Slerp(this.transform.position, offsetPos, 1.0f);
-        Quaternion neededAngle2 = Quaternion.Euler(this.transform.rotation.x, this.zipline.transform.rotation.y, this.transform.rotation.z);
+        Quaternion neededAngle2 = Quaternion.Euler(this.transform.rotation.eulerAngles.x, this.zipline.transform.rotation.eulerAngles.y, this.transform.rotation.eulerAngles.z);
         this.transform.rotation = Quaternion.Slerp(this.transform.rotation, neededAngle2, 0.3f);
         this.animObj.GetComponent<Animation>().CrossFade("MonkeyHang");
         // The speed ramps by a fixed amount per frame, not per second: 0.2 per frame reaches 15
