@@ -120,19 +120,19 @@ public static class Example
         float[] mouse = Numbers(values, "mouse") ?? new float[2];
         float[] press = Numbers(values, "click") ?? Numbers(values, "drag");
         GameObject player = GameObject.Find("Player");
+        Input.keys = keys;
+        Input.buttons = buttons;
+        Input.axes = new Dictionary<string, float>
+        {
+            ["Vertical"] = Axis(keys, KeyCode.W, KeyCode.S),
+            ["Horizontal"] = Axis(keys, KeyCode.D, KeyCode.A),
+            ["Mouse X"] = mouse[0],
+            ["Mouse Y"] = mouse[1]
+        };
+        Time.timeScale = pause ? 0 : 1;
         for (int i = 0; i < frames; i++)
         {
-            Input.keys = keys;
-            Input.buttons = buttons;
-            Input.axes = new Dictionary<string, float>
-            {
-                ["Vertical"] = Axis(keys, KeyCode.W, KeyCode.S),
-                ["Horizontal"] = Axis(keys, KeyCode.D, KeyCode.A),
-                ["Mouse X"] = mouse[0],
-                ["Mouse Y"] = mouse[1]
-            };
             Input.mouseButton = i == 0 && press != null;
-            Time.timeScale = pause ? 0 : 1;
             if (i == 0)
             {
                 if (press != null)
