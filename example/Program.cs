@@ -13,6 +13,7 @@ using UnityEngine;
 public static class Example
 {
     static readonly Dictionary<string, Collider> triggers = new Dictionary<string, Collider>();
+    static string touching;
 
     public static void Main()
     {
@@ -64,6 +65,7 @@ public static class Example
         new GameObject("Weapon").AddComponent<movetocamera>().cam = movement.mainCam.transform;
 
         triggers.Clear();
+        touching = null;
         Trigger("Ledge", new Vector3(0, 2.5f, 3), 0);
         Trigger("Vault", new Vector3(0, 0.5f, 3), 0);
         Trigger("Rail", new Vector3(0, 3, 6), 90);
@@ -144,6 +146,8 @@ public static class Example
                 GUI.typed = values.GetValueOrDefault("type");
                 if (values.TryGetValue("enter", out string enter)) player.SendMessage("OnTriggerEnter", triggers[enter]);
                 if (values.TryGetValue("exit", out string exit)) player.SendMessage("OnTriggerExit", triggers[exit]);
+                if (touching != null && touching != values.GetValueOrDefault("touch")) player.SendMessage("OnCollisionExit", new Collision(GameObject.Find(touching)));
+                touching = values.GetValueOrDefault("touch");
             }
             if (values.TryGetValue("touch", out string touch)) player.SendMessage("OnCollisionStay", new Collision(GameObject.Find(touch)));
             Engine.Step(1 / 60f);

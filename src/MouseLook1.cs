@@ -22,10 +22,9 @@ public class MouseLook1 : MonoBehaviour
     {
         // Stops physics from turning the body so only mouse input rotates it.
         if (GetComponent<Rigidbody>()) GetComponent<Rigidbody>().freezeRotation = true;
-        // One saved value drives both axes; with no saved key GetFloat returns 0 and the view does
-        // not move.
-        sensitivityX = PlayerPrefs.GetFloat("sensitivity");
-        sensitivityY = PlayerPrefs.GetFloat("sensitivity");
+        // One saved value drives both axes; with no saved key each axis keeps its default.
+        sensitivityX = PlayerPrefs.GetFloat("sensitivity", sensitivityX);
+        sensitivityY = PlayerPrefs.GetFloat("sensitivity", sensitivityY);
     }
 
     public virtual void Update ()

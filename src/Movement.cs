@@ -28,6 +28,7 @@ public class Movement : MonoBehaviour
     private bool monkey;
     private bool ziplining;
     private bool running;
+    private bool finishingClimb;
     private float originalSpeed;
     private float curZiplineSpeed;
     private float timer = 0.0f;
@@ -115,8 +116,8 @@ public class Movement : MonoBehaviour
             {
                 this.running = false;
                 // Run overwrites moveSpeed with runSpeed, so it must be restored every frame the
-                // run key is not held.
-                this.moveSpeed = this.originalSpeed;
+                // run key is not held, unless Crouch has set the crouching speed.
+                if (!(Input.GetKey(KeyCode.C) || Input.GetKey(KeyCode.LeftControl))) this.moveSpeed = this.originalSpeed;
             }
             // Thresholds are relative to the current speeds: with walk 4 and run 8, speeds in (3,
             // 7) play Walk and above 7 play Run. Anything below 3 counts as idle.
@@ -220,10 +221,9 @@ public class Movement : MonoBehaviour
     public virtual void Crouch()
     {
         ((UpdateMyAnimation) this.gameObject.GetComponent(typeof(UpdateMyAnimation))).idle = false;
-        // Halving is applied each frame crouch is held, but moveSpeed was already multiplied into
-        // moveDirection above, so the effect shows on the next frame. Speed is only reset when the
-        // run branch's else path runs.
-        this.moveSpeed /= 2;
+        // Crouching moves at half the walk speed. moveSpeed was already multiplied into
+        // moveDirection above, so the effect shows on the next frame.
+        this.moveSpeed = this.originalSpeed / 2;
         if (Input.GetKey(KeyCode.LeftShift) && (Input.GetAxis("Horizontal") != 0 || Input.GetAxis("Vertical") != 0))
         {
             ((UpdateMyAnimation) this.gameObject.GetComponent(typeof(UpdateMyAnimation))).crawling = true;
@@ -241,7 +241,7 @@ public class Movement : MonoBehaviour
     public virtual void Jump()
     {
         this.moveDirection.y = this.jumpSpeed;
-        if (!this.grounded)
+        if (this.grounded)
         {
             ((UpdateMyAnimation) this.gameObject.GetComponent(typeof(UpdateMyAnimation))).jump = true;
             ((UpdateMyAnimation) this.gameObject.GetComponent(typeof(UpdateMyAnimation))).parkour = false;
@@ -264,9 +264,8 @@ public class Movement : MonoBehaviour
         {
             offsetPos = this.ledge.transform.position + this.ledge.transform.TransformDirection(this.climbPos);
             curveyness = 0.08f;
-            // This line runs every frame while climbing, so a new FinishClimb coroutine starts
-            // each frame until the first one clears hanging a second later.
-            this.StartCoroutine(this.FinishClimb());
+            // This line runs every frame while climbing; only one FinishClimb runs at a time.
+            if (!this.finishingClimb) this.StartCoroutine(this.FinishClimb());
         }
         var localOffsetPos = this.ledge.transform.InverseTransformPoint(offsetPos);
         // The ledge-local x is copied from the player so the snap target follows the player along
@@ -304,6 +303,7 @@ public class Movement : MonoBehaviour
 
     public virtual IEnumerator FinishClimb()
     {
+        this.finishingClimb = true;
         this.animObj.GetComponent<Animation>().Play("Climb");
         this.mainCam.GetComponent<Animation>().Play("CamVault");
         ((UpdateMyAnimation) this.gameObject.GetComponent(typeof(UpdateMyAnimation))).onwall = false;
@@ -317,6 +317,7 @@ public class Movement : MonoBehaviour
         this.ledge = null;
         this.hanging = false;
         this.climbing = false;
+        this.finishingClimb = false;
     }
 
     public virtual IEnumerator Vault()

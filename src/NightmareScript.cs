@@ -235,12 +235,12 @@ public class NightmareScript : MonoBehaviour
             float value = 1.0f * index / (1.0f * MaxLength);  
             value = value * 100;     
             // The shown percentage changes at most once every LA1PUT seconds; LA1NPUT is the next
-            // time it may change. If LA1PUT is slid to 0, LA1NPUT stops advancing and the value
+            // time it may change, counted from the update. If LA1PUT is slid to 0, the value
             // updates every frame.
             if (Time.time >= LA1NPUT)
             {
                 LoadingAnimation1Percentage = Mathf.Round(value);   
-                LA1NPUT = LA1NPUT + LA1PUT;  
+                LA1NPUT = Time.time + LA1PUT;  
             }            
         }       
     }

@@ -9,9 +9,9 @@ public class movetocamera : MonoBehaviour
     public virtual void Start () {}
 
     public virtual void Update () {
-        // The camera's world position is copied, but only its local rotation.
+        // The camera's world position and world rotation are copied.
         gameObject.transform.position = cam.position;
-        gameObject.transform.localRotation = cam.localRotation;
+        gameObject.transform.rotation = cam.rotation;
     }
 
     public virtual void Main () {}

@@ -29,10 +29,13 @@ public class MovementTests
     public void CrouchesAndCrawls()
     {
         Scene.Run("30", "10 C W");
+        CharacterController controller = Scene.Find("Player").GetComponent<CharacterController>();
         Assert.True(Scene.Flags.crouch);
         Assert.False(Scene.Flags.crawling);
-        Scene.Then("10 LeftControl LeftShift W");
+        Assert.Equal(2, controller.velocity.magnitude, 3);
+        Scene.Then("30 LeftControl LeftShift W");
         Assert.True(Scene.Flags.crawling);
+        Assert.Equal(2, controller.velocity.magnitude, 3);
     }
 
     [Fact]
@@ -105,6 +108,7 @@ public class MovementTests
         Assert.DoesNotContain("Press W to climb", output);
         Assert.True(Scene.Flags.idle);
         Assert.True(Scene.Playing("Model", "Idle"));
+        Assert.Contains("Press W to climb", Scene.Then("1 enter=Ledge", "60"));
     }
 
     [Fact]

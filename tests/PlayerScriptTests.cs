@@ -35,6 +35,7 @@ public class PlayerScriptTests
     public void MouseXAndYClampsBothAxesAndFreezesTheRigidbody()
     {
         Example.Build();
+        PlayerPrefs.DeleteKey("sensitivity");
         GameObject look = new GameObject("Look");
         Rigidbody body = look.AddComponent<Rigidbody>();
         MouseLook1 mouseLook = look.AddComponent<MouseLook1>();
@@ -42,6 +43,9 @@ public class PlayerScriptTests
         Assert.True(body.freezeRotation);
         Assert.Equal(360, mouseLook.rotationX);
         Assert.Equal(-60, mouseLook.rotationY);
+        Scene.Then("1 mouse=-1,1");
+        Assert.Equal(345, mouseLook.rotationX);
+        Assert.Equal(-45, mouseLook.rotationY);
     }
 
     [Fact]
@@ -51,8 +55,11 @@ public class PlayerScriptTests
         Transform head = Scene.Find("Player/Head").transform;
         Transform weapon = Scene.Find("Weapon").transform;
         Assert.Equal(head.position, weapon.position);
-        Assert.Equal(head.localRotation, weapon.localRotation);
+        Assert.Equal(head.rotation, weapon.rotation);
         Assert.Equal(2, weapon.position.z, 1);
+        Scene.Then("1 mouse=3,0");
+        Assert.Equal(head.rotation, weapon.rotation);
+        Assert.Equal(15, weapon.rotation.eulerAngles.y, 2);
     }
 
     [Fact]
@@ -65,5 +72,7 @@ public class PlayerScriptTests
         Scene.Then("1 touch=Floor");
         Assert.Null(Scene.Find("Player").transform.parent);
         Assert.Equal(3, Scene.PlayerPosition.x, 5);
+        Scene.Then("1 touch=Platform", "1 Space");
+        Assert.Null(Scene.Find("Player").transform.parent);
     }
 }

@@ -185,7 +185,12 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 
-        public static float GetFloat(string key) => floats.TryGetValue(key, out float value) ? value : 0;
+        public static float GetFloat(string key, float defaultValue = 0) => floats.TryGetValue(key, out float value) ? value : defaultValue;
+
+        public static void DeleteKey(string key)
+        {
+            floats.Remove(key);
+        }
 
         public static void SetFloat(string key, float value)
         {
