@@ -36,8 +36,8 @@ public class NightmareScript : MonoBehaviour
     Vector2 LoadingAnimation1TexOffset = new Vector2(0,0);
     Vector2 LoadingAnimation1TexSize = new Vector2(1.0f/23,1.0f/1);
     float LoadingAnimation1Percentage = 0;
-    float LA1PUT = 0.1f;
-    float LA1NPUT = 0;
+    float LoadingAnimation1PercentageUpdateTime = 0.1f;
+    float LoadingAnimation1NextPercentageUpdateTime = 0;
 
     private class ScrollViewCallback : Boo.Lang.ICallable
     {
@@ -143,7 +143,7 @@ public class NightmareScript : MonoBehaviour
                 
         scrollPosition = DoScrollView(new Rect(62,154,338,187), new Rect(0,0,380,240), scrollPosition, new ScrollViewCallback(ScrollView0)); 
 
-        LA1PUT = GUI.HorizontalSlider(new Rect(67,361,331,10), LA1PUT, 0.0f, 0.20f);
+        LoadingAnimation1PercentageUpdateTime = GUI.HorizontalSlider(new Rect(67,361,331,10), LoadingAnimation1PercentageUpdateTime, 0.0f, 0.20f);
 
         LoadingAnimation1FPS = GUI.VerticalSlider(new Rect(67,400,10,164), LoadingAnimation1FPS, 20.0f, 40.0f);
 
@@ -234,13 +234,13 @@ public class NightmareScript : MonoBehaviour
             // progress. Frame 6 of 23 gives 26.08, which rounds to 26.
             float value = 1.0f * index / (1.0f * MaxLength);  
             value = value * 100;     
-            // The shown percentage changes at most once every LA1PUT seconds; LA1NPUT is the next
-            // time it may change, counted from the update. If LA1PUT is slid to 0, the value
-            // updates every frame.
-            if (Time.time >= LA1NPUT)
+            // The shown percentage changes at most once every LoadingAnimation1PercentageUpdateTime
+            // seconds; LoadingAnimation1NextPercentageUpdateTime is the next time it may change,
+            // counted from the update. If the update time is slid to 0, the value updates every frame.
+            if (Time.time >= LoadingAnimation1NextPercentageUpdateTime)
             {
                 LoadingAnimation1Percentage = Mathf.Round(value);   
-                LA1NPUT = Time.time + LA1PUT;  
+                LoadingAnimation1NextPercentageUpdateTime = Time.time + LoadingAnimation1PercentageUpdateTime;  
             }            
         }       
     }
@@ -275,14 +275,13 @@ public class NightmareScript : MonoBehaviour
     }
 
     public virtual void DoFrameSkull(int windowID) {
-        Vector2 TMP;
-        TMP = new Vector2(0,0) ;
+        Vector2 SkullOffset = new Vector2(0,0) ;
         float width = 370;
         float height = 136;
-        TMP.x = (Windows[windowID].rect.width - width) / 2;
+        SkullOffset.x = (Windows[windowID].rect.width - width) / 2;
 
-        GUI.Label(new Rect(TMP.x,
-            TMP.y,
+        GUI.Label(new Rect(SkullOffset.x,
+            SkullOffset.y,
             width,height),string.Empty,"windowSkull");
 
         Windows[windowID].Skull = true;
@@ -324,8 +323,8 @@ public class NightmareScript : MonoBehaviour
         style = GUI.skin.GetStyle("scrollview");
         // The scroll view's rect is shrunk by the style's overflow, so the view stays inside the
         // drawn border.
-        Rect rect2 = new Rect(rect.x + style.overflow.left, rect.y + style.overflow.top, rect.width - style.overflow.left - style.overflow.right, rect.height - style.overflow.top - style.overflow.bottom);
-        position = GUI.BeginScrollView(rect2, position,contentRect);     
+        Rect scrollRect = new Rect(rect.x + style.overflow.left, rect.y + style.overflow.top, rect.width - style.overflow.left - style.overflow.right, rect.height - style.overflow.top - style.overflow.bottom);
+        position = GUI.BeginScrollView(scrollRect, position,contentRect);     
         // The callback draws the content between Begin and EndScrollView, so it appears in
         // scrolled coordinates.
         callback.Call(new System.Object[]{position,contentRect});
