@@ -29,7 +29,7 @@ public class CrouchScript : MonoBehaviour
             if (crouching)
             {
                 controller.height = standardHeight;
-                controller.center = new Vector3(0, 0, 0);
+                controller.center = Vector3.zero;
                 // Undoes the exact drop made in crouch(), keeping the head where it started.
                 mainCamera.transform.localPosition += new Vector3(0, crouchHeight, 0);
                 crouching = false;

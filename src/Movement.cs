@@ -91,7 +91,7 @@ public class Movement : MonoBehaviour
                 // strafing are ignored.
                 if (!(Input.GetAxis("Vertical") < 0))
                 this.moveDirection = new Vector3(0, 0, Input.GetAxis("Vertical"));
-                else this.moveDirection = new Vector3(0, 0, 0);
+                else this.moveDirection = Vector3.zero;
             }
             else this.moveDirection = new Vector3(Input.GetAxis("Horizontal"), 0, Input.GetAxis("Vertical"));
             this.moveDirection = this.transform.TransformDirection(this.moveDirection);
@@ -253,8 +253,8 @@ public class Movement : MonoBehaviour
     public virtual void LedgeGrab()
     {
         var ledgeLocalPos = this.ledge.transform.InverseTransformPoint(this.transform.position);
-        Vector3 offsetPos = new Vector3();
-        float curveyness = new float();
+        Vector3 offsetPos;
+        float curveyness;
         if (!this.climbing)
         {
             offsetPos = this.ledge.transform.position + this.ledge.transform.TransformDirection(this.ledgeOffset);
@@ -322,7 +322,7 @@ public class Movement : MonoBehaviour
 
     public virtual IEnumerator Vault()
     {
-        this.moveDirection = new Vector3(0, 0, 0);
+        this.moveDirection = Vector3.zero;
         var localPos = this.obstical.transform.InverseTransformPoint(this.transform.position);
         var offsetPos = this.obstical.transform.position + this.obstical.transform.TransformDirection(this.vaultPos);
         var localOffsetPos = this.obstical.transform.InverseTransformPoint(offsetPos);
@@ -356,7 +356,7 @@ public class Movement : MonoBehaviour
         offsetPos = this.rail.transform.TransformPoint(localOffsetPos);
         // A factor of 1 snaps straight onto the rail line each frame.
         this.transform.position = Vector3.Slerp(this.transform.position, offsetPos, 1.0f);
-        Quaternion neededAngle = new Quaternion();
+        Quaternion neededAngle;
         // If the player faces more than 90 degrees away from the rail, the rail's rotation is
         // flipped so the player can travel either way along it.
         if (!(Quaternion.Angle(this.transform.rotation, this.rail.transform.rotation) >= 90)) neededAngle = this.rail.transform.rotation;
@@ -402,8 +402,8 @@ public class Movement : MonoBehaviour
         localOffsetPos.z = localPos.z;
         offsetPos = this.zipline.transform.TransformPoint(localOffsetPos);
         this.transform.position = Vector3.Slerp(this.transform.position, offsetPos, 1.0f);
-        Quaternion neededAngle2 = Quaternion.Euler(this.transform.rotation.eulerAngles.x, this.zipline.transform.rotation.eulerAngles.y, this.transform.rotation.eulerAngles.z);
-        this.transform.rotation = Quaternion.Slerp(this.transform.rotation, neededAngle2, 0.3f);
+        Quaternion neededAngle = Quaternion.Euler(this.transform.rotation.eulerAngles.x, this.zipline.transform.rotation.eulerAngles.y, this.transform.rotation.eulerAngles.z);
+        this.transform.rotation = Quaternion.Slerp(this.transform.rotation, neededAngle, 0.3f);
         this.animObj.GetComponent<Animation>().CrossFade("MonkeyHang");
         // The speed ramps by a fixed amount per frame, not per second: 0.2 per frame reaches 15
         // after 75 frames. It is capped at ziplineSpeed to within one step.

@@ -33,7 +33,7 @@ public class NightmareScript : MonoBehaviour
 
     string textFieldStr3 = "Please enter password";
 
-    Vector2 LoadingAnimation1TexOffset = new Vector2(0,0);
+    Vector2 LoadingAnimation1TexOffset = Vector2.zero;
     Vector2 LoadingAnimation1TexSize = new Vector2(1.0f/23,1.0f/1);
     float LoadingAnimation1Percentage = 0;
     float LoadingAnimation1PercentageUpdateTime = 0.1f;
@@ -232,7 +232,7 @@ public class NightmareScript : MonoBehaviour
             float MaxLength = (LoadingAnimation1TileX * LoadingAnimation1TileY);               
             // The percentage follows the frame's position in the loop rather than any real
             // progress. Frame 6 of 23 gives 26.08, which rounds to 26.
-            float value = 1.0f * index / (1.0f * MaxLength);  
+            float value = index / MaxLength;  
             value = value * 100;     
             // The shown percentage changes at most once every LoadingAnimation1PercentageUpdateTime
             // seconds; LoadingAnimation1NextPercentageUpdateTime is the next time it may change,
@@ -275,7 +275,7 @@ public class NightmareScript : MonoBehaviour
     }
 
     public virtual void DoFrameSkull(int windowID) {
-        Vector2 SkullOffset = new Vector2(0,0) ;
+        Vector2 SkullOffset = Vector2.zero;
         float width = 370;
         float height = 136;
         SkullOffset.x = (Windows[windowID].rect.width - width) / 2;
@@ -305,7 +305,7 @@ public class NightmareScript : MonoBehaviour
         if( Windows[windowID].Skull == true ) {
             // The teeth graphic, 49 wide, is centred horizontally: a 463-wide window places it at
             // x = 207.5.
-            Vector2 WindowTitleTeeth = new Vector2((float)((Windows[windowID].rect.width  - 50) / 2) + 1,(Windows[windowID].AddedOverflow == true ? 67 : 39));
+            Vector2 WindowTitleTeeth = new Vector2((Windows[windowID].rect.width - 50) / 2 + 1,(Windows[windowID].AddedOverflow == true ? 67 : 39));
             Rect WindowTitleTeethRect = new Rect(WindowTitleTeeth.x,WindowTitleTeeth.y,49,14);        
             GUI.Label(WindowTitleTeethRect,string.Empty,"windowTitleTeeth");
         }
@@ -319,8 +319,7 @@ public class NightmareScript : MonoBehaviour
     }
 
     public virtual Vector2 DoScrollView (Rect rect, Rect contentRect, Vector2 position, Boo.Lang.ICallable callback) {         
-        GUIStyle style;
-        style = GUI.skin.GetStyle("scrollview");
+        GUIStyle style = GUI.skin.GetStyle("scrollview");
         // The scroll view's rect is shrunk by the style's overflow, so the view stays inside the
         // drawn border.
         Rect scrollRect = new Rect(rect.x + style.overflow.left, rect.y + style.overflow.top, rect.width - style.overflow.left - style.overflow.right, rect.height - style.overflow.top - style.overflow.bottom);
@@ -508,13 +507,10 @@ public class NightmareScript : MonoBehaviour
         bool alphaBlend = true;
         GUI.DrawTextureWithTexCoords( TmpTexCoPos, LoadingAnimation1,TmpTexCo, alphaBlend);
 
-        GUIStyle Percentage;
-        Percentage = GUI.skin.GetStyle("animationPercentage");
-        GUIStyle Text;
-        Text = GUI.skin.GetStyle("animationText");
+        GUIStyle Percentage = GUI.skin.GetStyle("animationPercentage");
+        GUIStyle Text = GUI.skin.GetStyle("animationText");
         
-        GUIStyle TextShadow;
-        TextShadow = GUI.skin.GetStyle("animationTextShadow");
+        GUIStyle TextShadow = GUI.skin.GetStyle("animationTextShadow");
                                
         DoTextWithShadow(new Rect(46,54,65,25),new GUIContent(LoadingAnimation1Percentage + "%"), Percentage,Percentage.normal.textColor,Percentage.hover.textColor,new Vector2(1,1));
         DoTextWithShadow(new Rect(59,80,59,15),new GUIContent("loading"), Text,Text.normal.textColor,TextShadow.normal.textColor,new Vector2(1,1));
