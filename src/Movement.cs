@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class Movement : MonoBehaviour
@@ -380,7 +379,7 @@ public class Movement : MonoBehaviour
         else
         {
             this.animObj.GetComponent<Animation>().CrossFade("MonkeyHang");
-            RuntimeServices.SetProperty(((UpdateMyAnimation) this.gameObject.GetComponent(typeof(UpdateMyAnimation))), "onrope", true);
+            ((UpdateMyAnimation) this.gameObject.GetComponent(typeof(UpdateMyAnimation))).onrope = true;
             ((UpdateMyAnimation) this.gameObject.GetComponent(typeof(UpdateMyAnimation))).onropeclimbing = false;
             ((UpdateMyAnimation) this.gameObject.GetComponent(typeof(UpdateMyAnimation))).parkour = true;
         }
