@@ -8,7 +8,7 @@ using UnityEngine;
 
 /// <summary>
 /// The start: does the engine's host part. It builds the example scene, then reads commands from standard
-/// input, one a line, runs each and prints what the jobs show.
+/// input, one a line, runs each and prints what the scripts show.
 /// </summary>
 public static class Example
 {
