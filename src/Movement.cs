@@ -73,7 +73,7 @@ public class Movement : MonoBehaviour
 
     public virtual void Update()
     {
-        if ((GameObject.Find("NewPrefs(Clone)") != null))
+        if (GameObject.Find("NewPrefs(Clone)") != null)
         {
             // The NewPrefs object's position is read as data: x is walk speed, y is run speed, z
             // is jump speed. Found every frame, this overrides the values set in Start.
@@ -84,7 +84,7 @@ public class Movement : MonoBehaviour
 
         if (this.grounded)
         {
-            if ((GameObject.Find("isCinematic") != null))
+            if (GameObject.Find("isCinematic") != null)
             {
                 // In cinematic mode only forward input moves the player; backward input and
                 // strafing are ignored.
@@ -130,7 +130,7 @@ public class Movement : MonoBehaviour
                     this.GetComponent<AudioSource>().pitch = 1.0f;
                 }
             }
-            else if ((controller.velocity.magnitude > (this.runSpeed - 1)))
+            else if (controller.velocity.magnitude > (this.runSpeed - 1))
             {
                 this.animObj.GetComponent<Animation>().CrossFade("Run");
             }
@@ -146,8 +146,8 @@ public class Movement : MonoBehaviour
             }
             if (this.canVault)
             {
-                if ((this.obstical))
-                if ((Input.GetKey("e") || !(this.controller.velocity.magnitude <= (this.runSpeed - 1))))
+                if (this.obstical)
+                if (Input.GetKey("e") || !(this.controller.velocity.magnitude <= (this.runSpeed - 1)))
                 this.vaulting = true;
             }
         }
@@ -155,7 +155,7 @@ public class Movement : MonoBehaviour
         {
             this.LedgeGrab();
             // Dropping is refused once climbing has started, so FinishClimb always completes.
-            if ((Input.GetKeyDown(KeyCode.Space) && !this.climbing))
+            if (Input.GetKeyDown(KeyCode.Space) && !this.climbing)
             {
                 this.hanging = false;
                 this.ledge = null;
@@ -278,13 +278,13 @@ public class Movement : MonoBehaviour
         this.moveDirection = new Vector3(Input.GetAxis("Horizontal"), 0, 0);
         this.moveDirection = this.transform.TransformDirection(this.moveDirection);
         this.moveDirection *= this.ledgeSpeed;
-        if ((Input.GetAxis("Horizontal") > 0))
+        if (Input.GetAxis("Horizontal") > 0)
         {
             ((UpdateMyAnimation) this.gameObject.GetComponent(typeof(UpdateMyAnimation))).onwallclimbing = true;
             ((UpdateMyAnimation) this.gameObject.GetComponent(typeof(UpdateMyAnimation))).parkour = true;
             this.animObj.GetComponent<Animation>().CrossFade("StrafeLeft");
         }
-        else if ((Input.GetAxis("Horizontal") < 0))
+        else if (Input.GetAxis("Horizontal") < 0)
         {
             ((UpdateMyAnimation) this.gameObject.GetComponent(typeof(UpdateMyAnimation))).onwallclimbing = true;
             ((UpdateMyAnimation) this.gameObject.GetComponent(typeof(UpdateMyAnimation))).parkour = true;
@@ -364,13 +364,13 @@ public class Movement : MonoBehaviour
         this.moveDirection = new Vector3(0, 0, Input.GetAxis("Vertical"));
         this.moveDirection = this.transform.TransformDirection(this.moveDirection);
         this.moveDirection *= this.ledgeSpeed;
-        if ((Input.GetAxis("Vertical") > 0))
+        if (Input.GetAxis("Vertical") > 0)
         {
             this.animObj.GetComponent<Animation>().CrossFade("MonkeyForward");
             ((UpdateMyAnimation) this.gameObject.GetComponent(typeof(UpdateMyAnimation))).onropeclimbing = true;
             ((UpdateMyAnimation) this.gameObject.GetComponent(typeof(UpdateMyAnimation))).parkour = true;
         }
-        else if ((Input.GetAxis("Vertical") < 0))
+        else if (Input.GetAxis("Vertical") < 0)
         {
             this.animObj.GetComponent<Animation>().CrossFade("MonkeyBackward");
             ((UpdateMyAnimation) this.gameObject.GetComponent(typeof(UpdateMyAnimation))).onropeclimbing = true;
@@ -501,7 +501,7 @@ public class Movement : MonoBehaviour
         if (!this.vaulting && this.canVault)
         {
             // The vault hint shows only while an obstacle collider is still held.
-            if ((this.obstical))
+            if (this.obstical)
             GUI.Label(new Rect((Screen.width / 2 - 50), (Screen.height - 25), 100, 50), "Press E to vault");
         }
         if (this.hanging)
