@@ -368,7 +368,6 @@ public class NightmareScript : MonoBehaviour
     /// </summary>
     public virtual void DoTextWithShadow(Rect rect, GUIContent content, GUIStyle style, Color txtColor, Color shadowColor, Vector2 direction)  
     {
-        GUIStyle TmpStyle = new GUIStyle(style);
         style.normal.textColor = shadowColor;
         rect.x += direction.x;
         rect.y += direction.y;
@@ -377,7 +376,6 @@ public class NightmareScript : MonoBehaviour
         rect.x -= direction.x;
         rect.y -= direction.y;
         GUI.Label(rect,content,style);      
-        style = TmpStyle;
     }
 
     public virtual void DoTextStyle1(Rect r, string text) {
